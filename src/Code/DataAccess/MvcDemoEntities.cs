@@ -1,7 +1,7 @@
 namespace HelloWorld.Code.DataAccess
 {
-    using System.Data.EntityClient;
-    using System.Data.Objects;
+    using System.Data.Entity.Core.EntityClient;
+    using System.Data.Entity.Core.Objects;
 
     /// <summary>
     /// No Metadata Documentation available.
