@@ -33,14 +33,15 @@ namespace HelloWorld.Code.DataAccess
 
         /// <summary>
         /// Runs from the Name setter before the value is stored. Null, empty or single-word input
-        /// records an error. Dictionary.Add throws if a Name error is already recorded, so a second
-        /// bad assignment on the same instance throws ArgumentException.
+        /// records an error; a valid name clears it.
         /// </summary>
         private void OnNameChanging(string value)
         {
             // simulate an error
             if (string.IsNullOrEmpty(value) || value.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries).Length < 2)
-                _errors.Add("Name", "Please enter your name and surname");
+                _errors["Name"] = "Please enter your name and surname";
+            else
+                _errors.Remove("Name");
         }
 
         private string _error;
